@@ -120,7 +120,7 @@ namespace ZaldaNix
             _button.hover.textColor = _button.active.textColor = Color.black;
         }
 
-        private static Texture2D Solid(Color color)
+        internal static Texture2D Solid(Color color)
         {
             var texture = new Texture2D(1, 1);
             // Keeps these textures hidden, unsaved and from being unloaded as unused assets.

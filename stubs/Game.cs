@@ -1,0 +1,26 @@
+// Stand-in for the game: the types that the patches name, their patched methods kept from inlining.
+using System.Runtime.CompilerServices;
+using static System.Runtime.CompilerServices.MethodImplOptions;
+
+namespace TT;
+
+public class TabletMainMenuHome { [MethodImpl(NoInlining)] public void Update() { } }
+public class InventoryBook { [MethodImpl(NoInlining)] public void TurnOffScreens(bool ShowBook) { } }
+
+public class PiecePlacementCursor
+{
+    public UnityEngine.Color HoveredColor;
+    public int Placed;
+
+    // Places a piece where the cursor points; Placed counts them.
+    [MethodImpl(NoInlining)] public void OnAccept() => Placed++;
+}
+
+public class GameSettings
+{
+    static readonly GameSettings Instance = new();
+    public GameState.GameMode GameMode;
+    public static GameSettings GetInstance() => Instance;
+}
+
+public class GameState { public enum GameMode { Play, Build } }
