@@ -1,5 +1,4 @@
-// Does the host's part: creates the plug-in as BepInEx would, then runs a frame for each command
-// read from standard input and prints what it drew and placed.
+// A host: loads the plug-in, then runs and prints a frame for each command read.
 using TT;
 using UnityEngine;
 
@@ -13,11 +12,11 @@ for (string line; (line = Console.ReadLine()) != null;)
     {
         switch (w[0])
         {
-            case "menu": menuShown = OnOff(w[1], "on", "off"); break;
+            case "menu": menuShown = w[1] == "on"; break;
             case "click": click = w[1]; break;
             case "slide": (slider, value) = (int.Parse(w[1]), float.Parse(w[2])); break;
             case "mode": GameSettings.GetInstance().GameMode = Enum.Parse<GameState.GameMode>(w[1]); break;
-            case "book": book.TurnOffScreens(OnOff(w[1], "open", "close")); break;
+            case "book": book.TurnOffScreens(w[1] == "open"); break;
             case "hover": cursor.HoveredColor = new Color(float.Parse(w[1]), float.Parse(w[2]), float.Parse(w[3])); break;
             case "accept": cursor.OnAccept(); break;
             case not "frame": throw new FormatException();
@@ -25,12 +24,10 @@ for (string line; (line = Console.ReadLine()) != null;)
     }
     catch (SystemException)
     {
-        Console.WriteLine("usage: frame | menu on|off | click LABEL | slide N VALUE | mode Play|Build | book open|close | hover R G B | accept");
+        Console.WriteLine("usage: frame, menu on|off, click LABEL, slide N VALUE, mode NAME, book open|close, hover R G B, accept");
         continue;
     }
     if (menuShown) menu.Update();
     Host.Frame(click, slider, value);
     Console.WriteLine($"frame {Time.frameCount}, {cursor.Placed} placed: {string.Join(" | ", Host.Drawn)}");
 }
-
-static bool OnOff(string word, string on, string off) => word == on || (word == off ? false : throw new FormatException());

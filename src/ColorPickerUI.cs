@@ -1,7 +1,5 @@
 /*
- * While the inventory book is open in Play mode, draws the chosen colour, red, green and blue
- * sliders that change it, and an eyedropper button; with the eyedropper on, the next placement-cursor
- * accept takes the colour under the cursor instead of placing a piece.
+ * Shows the chosen colour, sliders that change it, and an eyedropper for the next cursor accept.
  */
 using TT;
 using UnityEngine;
@@ -10,25 +8,15 @@ namespace ZaldaNix
 {
     public class ColorPickerUI : MonoBehaviour
     {
-        /// <summary>
-        /// The patches reach the picker through this; it stays null until the plugin adds it.
-        /// </summary>
         internal static ColorPickerUI Instance;
 
         private Color _chosen = Color.white;
-        private bool _shown;
-        private bool _eyedropper;
+        private bool _shown, _eyedropper;
         private Texture2D _swatch;
 
-        private void Awake()
-        {
-            Instance = this;
-        }
+        private void Awake() => Instance = this;
 
-        internal void OnBookShown()
-        {
-            _shown = true;
-        }
+        internal void OnBookShown() => _shown = true;
 
         internal void OnBookHidden()
         {
@@ -36,9 +24,6 @@ namespace ZaldaNix
             _eyedropper = false;
         }
 
-        /// <summary>
-        /// Returns true when the eyedropper claims the accept, which then places nothing.
-        /// </summary>
         internal bool HandleEyedropperWorldAccept(PiecePlacementCursor cursor)
         {
             if (!_shown || !_eyedropper) return false;
@@ -51,7 +36,7 @@ namespace ZaldaNix
         {
             if (!_shown) return;
 
-            // The swatch is built on the first draw and repainted on every one.
+            // Built on the first draw and repainted on every one.
             if (_swatch == null) _swatch = UpdateNotice.Solid(_chosen);
             _swatch.SetPixel(0, 0, _chosen);
             _swatch.Apply();

@@ -1,6 +1,5 @@
 /*
- * The plugin's start: BepInEx creates it, and its Awake applies every Harmony patch in the assembly
- * and adds the update notice and the colour picker.
+ * The start: BepInEx creates it; Awake applies the Harmony patches and adds the two components.
  */
 using BepInEx;
 using HarmonyLib;

@@ -1,4 +1,4 @@
-// Stand-in for the game: the types that the patches name, their patched methods kept from inlining.
+// Stand-in for the game, its patched methods kept from inlining.
 using System.Runtime.CompilerServices;
 using static System.Runtime.CompilerServices.MethodImplOptions;
 
@@ -11,8 +11,6 @@ public class PiecePlacementCursor
 {
     public UnityEngine.Color HoveredColor;
     public int Placed;
-
-    // Places a piece where the cursor points; Placed counts them.
     [MethodImpl(NoInlining)] public void OnAccept() => Placed++;
 }
 

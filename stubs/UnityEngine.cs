@@ -7,44 +7,39 @@ namespace UnityEngine;
 public static class Host
 {
     public static readonly List<MonoBehaviour> Behaviours = new();
-    // The last frame's labels, [buttons] and slider values, and the addresses opened.
-    public static readonly List<string> Drawn = new(), Opened = new();
-    static readonly Dictionary<MonoBehaviour, IEnumerator> Routines = new();
+    // What the last frame drew.
+    public static readonly List<string> Drawn = new();
+    internal static readonly List<IEnumerator> Routines = new();
     internal static string Click;
     internal static int Slider, Sliders;
     internal static float Value;
 
-    // Runs a frame that clicks the button labelled click and sets slider number slider to value.
-    public static void Frame(string click = null, int slider = -1, float value = 0f)
+    // Runs a frame that clicks a label and moves slider number slider to value.
+    public static void Frame(string click, int slider, float value)
     {
         Time.frameCount++;
         Drawn.Clear();
         (Click, Slider, Value, Sliders) = (click, slider, value, 0);
-        foreach (var b in Behaviours.ToArray())
-        {
-            // Start runs once; a coroutine goes on to its next yield each frame.
-            if (!Routines.ContainsKey(b)) Routines[b] = Call(b, "Start") as IEnumerator;
-            if (Routines[b]?.MoveNext() == false) Routines[b] = null;
-        }
-        foreach (var b in Behaviours.ToArray()) Call(b, "Update");
-        foreach (var b in Behaviours.ToArray()) Call(b, "OnGUI");
+        Routines.RemoveAll(routine => !routine.MoveNext());
+        foreach (var b in Behaviours) Call(b, "OnGUI");
     }
 
     internal static object Call(object target, string name) =>
-        target.GetType().GetMethod(name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic)?.Invoke(target, null);
+        target.GetType().GetMethod(name, BindingFlags.Instance | BindingFlags.NonPublic)?.Invoke(target, null);
 }
 
 public class Object { public HideFlags hideFlags; }
-public class MonoBehaviour : Object { public GameObject gameObject { get; internal set; } }
+public class MonoBehaviour : Object { public GameObject gameObject; }
 
 public class GameObject : Object
 {
-    // Creates the component and runs its Awake at once.
+    // Runs Awake; a Start coroutine goes on a yield a frame.
     public T AddComponent<T>() where T : MonoBehaviour, new()
     {
         var component = new T { gameObject = this };
         Host.Behaviours.Add(component);
         Host.Call(component, "Awake");
+        if (Host.Call(component, "Start") is IEnumerator routine) Host.Routines.Add(routine);
         return component;
     }
 }
@@ -53,15 +48,7 @@ public class AsyncOperation { }
 public static class Time { public static int frameCount; }
 public static class Screen { public static int width = 1920, height = 1080; }
 public static class Mathf { public static float Max(float a, float b) => Math.Max(a, b); }
-
-public static class Application
-{
-    public static void OpenURL(string url)
-    {
-        Host.Opened.Add(url);
-        Console.WriteLine("opened " + url);
-    }
-}
+public static class Application { public static void OpenURL(string url) => Console.WriteLine("opened " + url); }
 
 public static class GUI
 {
@@ -94,7 +81,7 @@ public class GUIStyle
     public TextAnchor alignment;
     public GUIStyleState normal = new(), hover = new(), active = new();
     public GUIStyle() { }
-    public GUIStyle(GUIStyle other) => (fontSize, alignment) = (other.fontSize, other.alignment);
+    public GUIStyle(GUIStyle other) { }
 }
 
 public class Event { public static Event current = new(); public Vector2 mousePosition; }
@@ -108,7 +95,7 @@ public class Texture2D : Object
 
 public struct Color(float r, float g, float b, float a = 1f)
 {
-    public static readonly Color white = new(1f, 1f, 1f), black = new(0f, 0f, 0f);
+    public static readonly Color white = new(1, 1, 1), black = new(0, 0, 0);
     public float r = r, g = g, b = b, a = a;
 }
 
@@ -123,4 +110,4 @@ public struct Rect(float x, float y, float width, float height)
 }
 
 public enum TextAnchor { MiddleLeft }
-public enum HideFlags { None, HideAndDontSave }
+public enum HideFlags { HideAndDontSave }
